@@ -64,7 +64,7 @@ public static class Program {
 		float F(int i) => float.Parse(word[i], CultureInfo.InvariantCulture);
 		switch (word[0]) {
 			case "wait":
-				for (int i = 0; i < MathF.Round(F(1) * 30) && running; i++)
+				for (int i = 0, frames = (int)MathF.Round(F(1) * 30); i < frames && running; i++)
 					Player.Frame(1 / 30f);
 				foreach (var o in scene)
 					Console.WriteLine($"{o.name} {(o.activeSelf ? "active" : "inactive")} {o.transform.position} {o.transform.eulerAngles} {o.GetComponent<Text>()?.text}");
