@@ -52,7 +52,7 @@ public class MainController : MonoBehaviour {
 		if (goScreen.Length > number && goScreen [number]!=null)
 			goScreen [number].SetActive (true);
 
-
+		StopCoroutine ("LoadingScene");
 		if (number == 1) {
 			AdController.ShowInterstitial (true);
 

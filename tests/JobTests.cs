@@ -57,7 +57,7 @@ public class JobTests {
 	public void BackGoesToMenuFromLoadingAndViewerAndQuitsFromMenu() {
 		main.SetScreen(1);
 		Input.keyDown = KeyCode.Escape;
-		Wait(0.1f);
+		Wait(2.1f);
 		Assert.Equal(new[] { "Menu" }, Shown());
 		main.SetScreen(2);
 		main.BtnExit_Click();

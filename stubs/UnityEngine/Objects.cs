@@ -51,6 +51,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		public static void print(object message) { Console.WriteLine(message); }
 		public void StartCoroutine(string methodName) { Player.Start(this, methodName, (IEnumerator)Player.Call(this, methodName)); }
+		public void StopCoroutine(string methodName) { Player.Stop(this, methodName); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.Start(this, methodName, Repeat(methodName, time, repeatRate)); }
 		public void CancelInvoke(string methodName) { Player.Stop(this, methodName); }
 
