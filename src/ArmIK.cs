@@ -62,20 +62,20 @@ public class ArmIK : MonoBehaviour {
 		hand.rotation = rotH;
 	}
 
-	private Vector3 CalcUpperArmTargetByJointsLength(Quaternion rootToTargetRotation, float distacne)
+	private Vector3 CalcUpperArmTargetByJointsLength(Quaternion rootToTargetRotation, float distance)
 	{
 		Vector3 result;
 
 		// If the distance is no more than the length difference the circles do not intersect, so
 		// equal radii are used to keep the square root real.
-		if (distacne > Mathf.Abs(_upperArmLength - _foreArmLength))
-			result = rootToTargetRotation * CirclesIntersectionPoint(Vector3.right * distacne, _upperArmLength, _foreArmLength);
+		if (distance > Mathf.Abs(_upperArmLength - _foreArmLength))
+			result = rootToTargetRotation * CirclesIntersectionPoint(Vector3.right * distance, _upperArmLength, _foreArmLength);
 		else
 		{
 			if (_upperArmLength > _foreArmLength)
-				result = rootToTargetRotation * CirclesIntersectionPoint(Vector3.right * distacne, _upperArmLength, _upperArmLength);
+				result = rootToTargetRotation * CirclesIntersectionPoint(Vector3.right * distance, _upperArmLength, _upperArmLength);
 			else
-				result = rootToTargetRotation * CirclesIntersectionPoint(Vector3.right * distacne, _foreArmLength, _foreArmLength);
+				result = rootToTargetRotation * CirclesIntersectionPoint(Vector3.right * distance, _foreArmLength, _foreArmLength);
 		}
 
 		return result;

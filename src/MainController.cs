@@ -15,7 +15,7 @@ public class MainController : MonoBehaviour {
 	public Transform target;
 	public ParticleSystem ps;
 
-	bool isGyroAvaliable;
+	bool isGyroAvailable;
 	public float speed=3f, distance = 2;
 	public int screenN=1;
 
@@ -79,11 +79,11 @@ public class MainController : MonoBehaviour {
 	IEnumerator LoadingScene(){
 		// Gyro follow stays off for one second so the sensor can settle before the model is turned
 		// to face the device's current heading.
-		isGyroAvaliable = false;
+		isGyroAvailable = false;
 		SensorHelper.ActivateRotation ();
 		yield return new WaitForSeconds (1);
 		goModel.eulerAngles = new Vector3 (0, 180f+SensorHelper.rotation.eulerAngles.y, 0);
-		isGyroAvaliable = true;
+		isGyroAvailable = true;
 		yield return new WaitForSeconds (1);
 		SetScreen (2);
 
@@ -103,7 +103,7 @@ public class MainController : MonoBehaviour {
 
 
 	void Update () {
-		if(isGyroAvaliable){
+		if(isGyroAvailable){
 			transform.rotation = Quaternion.Slerp (transform.rotation, SensorHelper.rotation, Time.deltaTime*speed);
 			// Keeps the camera orbiting the origin at the given distance, looking inward.
 			transform.position = transform.forward* -distance;
