@@ -13,7 +13,7 @@ public class RotationAcceleration : MonoBehaviour {
 	public float vRotation;
 	public bool tremor;
 
-	private Vector2 tmp, cur;
+	private Vector2 velocity, cur;
 	private float cameraMovementSpeed = 0.4f;
 
 	public float tm = 0.5f;
@@ -34,7 +34,7 @@ public class RotationAcceleration : MonoBehaviour {
 		}
 		// With tremor on, small random jitter is added before smoothing; tm is the smoothing time
 		// in seconds.
-		cur = Vector2.SmoothDamp (cur, new Vector2(xt, -Input.acceleration.z), ref tmp, tm);
+		cur = Vector2.SmoothDamp (cur, new Vector2(xt, -Input.acceleration.z), ref velocity, tm);
 		vRotation +=  xr * cameraMovementSpeed;
 		 
 		// A tilt value of ±1 maps to ±90 degrees; the sign keeps the direction.
